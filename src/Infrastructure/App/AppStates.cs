@@ -1,0 +1,11 @@
+namespace Code.Infrastructure.App
+{
+    /// <summary>
+    /// Top-level app states, switched by the debug toggle.
+    /// </summary>
+    public enum AppStates
+    {
+        Testing,
+        BattleState
+    }
+}

@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+using Cysharp.Threading.Tasks;
+
+namespace Code.Infrastructure.Audio
+{
+    /// <summary>
+    /// Loads clips per partition and exposes references by partition and id.
+    /// </summary>
+    public interface IAudioFactory
+    {
+        void UnloadAudioClips(AudioPartition groupPartition);
+        UniTask LoadAudioClips(AudioPartition groupPartition);
+        Dictionary<AudioPartition, Dictionary<int, AudioReference>> ReferenceDictionary { get; }
+    }
+}
