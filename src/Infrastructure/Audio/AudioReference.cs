@@ -1,0 +1,9 @@
+namespace Code.Infrastructure.Audio
+{
+    /// <summary>
+    /// A loaded clip as the audio factory lists it by partition and id.
+    /// </summary>
+    public class AudioReference
+    {
+    }
+}
