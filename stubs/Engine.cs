@@ -125,7 +125,6 @@ namespace UnityEngine
         public static void LogException(Exception exception) => Console.WriteLine(exception);
     }
 
-    /// <summary>The host's side of the engine: resets the world and runs frames of the player loop.</summary>
     public static class Engine
     {
         internal static readonly List<GameObject> Objects = new();
