@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using Code.Game.Cleaning.Player;
 using Code.Game.Gameplay.Player;
@@ -119,6 +120,8 @@ public class GameTests
         Hold("OpenMovement/Movement", 0, -1, 80);
         Assert.Equal(1, Logged("Entered"));
         Assert.Equal(1, Logged("Exited TestMiniOffice"));
+        // Leaving the current segment falls back to the one before it: here none.
+        Assert.Null(typeof(PlayerLocationChecker).GetField("_currentSegment", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Engine.Find<PlayerLocationChecker>()));
     }
 
     [Fact]

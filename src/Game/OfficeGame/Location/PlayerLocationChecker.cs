@@ -42,8 +42,6 @@ namespace Code.Game.OfficeGame.Location
                 return;
             
             (_currentSegment, _previousSegment) = (_previousSegment, _currentSegment);
-            
-            _currentSegment = segmentTrigger.segment;
         }
     }
 }
