@@ -75,7 +75,7 @@ namespace Code.Game.TestingLevel
 
             PlayerControlsProvider playerControlsProvider = player.GetComponent<PlayerControlsProvider>();
             
-            PlayerAnimator playerAnimatorProvider = player.GetComponent<PlayerAnimator>();
+            PlayerAnimator playerAnimator = player.GetComponent<PlayerAnimator>();
 
             // The player stays frozen until the scenes are loaded and it is moved to the spawn
             // point.
@@ -95,7 +95,7 @@ namespace Code.Game.TestingLevel
                         builder.RegisterValue(playerKinematicCharacterMotor);
                         builder.RegisterValue(playerMovementController);
                         builder.RegisterValue(playerControlsProvider);
-                        builder.RegisterValue(playerAnimatorProvider);
+                        builder.RegisterValue(playerAnimator);
                     }),
                 Context.SceneLoader.LoadSceneAsync(SceneId.FirstTestingSegment, LoadSceneMode.Additive),
                 Context.SceneLoader.LoadSceneAsync(SceneId.SecondTestingSegment, LoadSceneMode.Additive),

@@ -196,7 +196,7 @@ namespace Code.Game.OfficeGame.BattleMode
         private Vector3 CollideAndSlide(Vector3 position, Vector3 displacement)
         {
             Vector3 remaining = displacement;
-            Vector3 bounceNormalX = Vector3.zero;
+            Vector3 firstHitNormal = Vector3.zero;
 
             for (int bounce = 0; bounce < MAX_SLIDE_BOUNCES; bounce++)
             {
@@ -223,13 +223,13 @@ namespace Code.Game.OfficeGame.BattleMode
                     if (bounce == 0)
                     {
                         remaining = Vector3.ProjectOnPlane(leftover, hit.normal);
-                        bounceNormalX = hit.normal;
+                        firstHitNormal = hit.normal;
                     }
                     else if (bounce == 1)
                     {
                         // The cross product of the two wall normals is the crease line where they
                         // meet, so sliding continues along both walls.
-                        Vector3 crease = Vector3.Cross(bounceNormalX, hit.normal).normalized;
+                        Vector3 crease = Vector3.Cross(firstHitNormal, hit.normal).normalized;
                         remaining = crease * Vector3.Dot(leftover, crease);
                     }
                     else

@@ -12,7 +12,7 @@ namespace Code.Game.OfficeGame.Location
     {
         private ISceneLoader _sceneLoader;
         
-        public PlayerLocationManager(ISceneLoader sceneLoader, KinematicCharacterMotor kinematicCharacterController)
+        public PlayerLocationManager(ISceneLoader sceneLoader, KinematicCharacterMotor kinematicCharacterMotor)
         {
             _sceneLoader = sceneLoader;
 
@@ -29,7 +29,7 @@ namespace Code.Game.OfficeGame.Location
             // numeric values.
             _sceneLoader.LoadSceneAsync((SceneId)playerPositionData.LocationID,LoadSceneMode.Additive);
             
-            kinematicCharacterController.SetPositionAndRotation(playerPositionData.Position, playerPositionData.Rotation);
+            kinematicCharacterMotor.SetPositionAndRotation(playerPositionData.Position, playerPositionData.Rotation);
         }
     }
     
